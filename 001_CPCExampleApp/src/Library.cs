@@ -8,6 +8,7 @@ using System.Drawing;
 using System.Net;
 using System.Net.Sockets;
 using System.IO;
+using JaltaTra;
 
 namespace CPC_Example_App
 {
@@ -470,7 +471,7 @@ namespace CPC_Example_App
 
             try
             {
-                stab = new win_Stable(log);
+                stab = new win_Stable(ref log);
 
                 DateTime timeout = DateTime.Now;
                 stab.lblTime.ForeColor = Color.Black;
@@ -553,7 +554,7 @@ namespace CPC_Example_App
         public void Delay(int hours, int min, int sec, bool ShowDelayWindow)
         {
 
-            win_Delay del = new win_Delay(log);
+            win_Delay del = new win_Delay(ref log);
 
             try
             {

@@ -390,6 +390,7 @@ namespace JaltaTra
             this.btnAbort.TabIndex = 38;
             this.btnAbort.Text = "Abort";
             this.btnAbort.UseVisualStyleBackColor = true;
+            this.btnAbort.Click += new System.EventHandler(this.btnAbort_Click);
             // 
             // label1
             // 

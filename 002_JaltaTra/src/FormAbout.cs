@@ -1,0 +1,12 @@
+using System.Windows.Forms;
+
+namespace JaltaTra
+{
+    public partial class FormAbout : Form
+    {
+        public FormAbout()
+        {
+            InitializeComponent();
+        }
+    }
+}
