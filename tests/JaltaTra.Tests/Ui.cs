@@ -20,6 +20,8 @@ namespace JaltaTra.Tests
 
         public Window()
         {
+            // Closes any dialog that a test does not answer itself.
+            new Dialogs();
             Form.Show();
         }
 
