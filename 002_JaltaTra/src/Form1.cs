@@ -386,9 +386,10 @@ namespace JaltaTra
                     string[] a = sLine.Split(' ');
                     if (a.Length > 1)
                     {
-                        if (Convert.ToInt32(a[1]) >= 0)
+                        // Insert Delay writes any number; Library.Delay takes whole seconds.
+                        if (Convert.ToDouble(a[1]) >= 0)
                         {
-                            instrument.Delay(0, 0, Convert.ToInt32(a[1]), true);
+                            instrument.Delay(0, 0, (int)Math.Round(Convert.ToDouble(a[1]), MidpointRounding.AwayFromZero), true);
                         }
                         else log.Post((iSeqLocation + 1).ToString() + ": Invalid ~DELAY command. Delay must be >= 0");
                     }
@@ -470,7 +471,7 @@ namespace JaltaTra
                     {
                         // Loaded lines get fresh numbers from 1. The file holds commands only,
                         // since saving strips the prefixes with RemoveIndex.
-                        listBoxSeq.Items.Add((iSeqListCount + 1).ToString() + ": " + sReadIn);
+                        listBoxSeq.Items.Add((iSeqListCount + 1).ToString() + ": " + sReadIn.Trim());
                         iSeqListCount++;
                         sReadIn = sr.ReadLine();
                     }
@@ -506,7 +507,7 @@ namespace JaltaTra
                     for (int i = 0; i < listBoxSeq.Items.Count; i++)
                     {
                         // RemoveIndex keeps the space after the colon, so each saved line starts
-                        // with a space. Loading adds it back after the "n: " prefix.
+                        // with a space. Loading trims it and adds the "n: " prefix.
                         sw.WriteLine(RemoveIndex(listBoxSeq.Items[i].ToString()));
                     }
                 }
@@ -839,7 +840,7 @@ namespace JaltaTra
             //
             for (int i = 0; i < listBoxSeq.Items.Count; i++)
             {
-                sList.Add(RemoveIndex(listBoxSeq.Items[i].ToString()));
+                sList.Add(RemoveIndex(listBoxSeq.Items[i].ToString()).Trim());
             }
 
             //

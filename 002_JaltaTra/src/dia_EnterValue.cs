@@ -20,7 +20,7 @@ namespace JaltaTra
             double value;
 
             // BufferDouble is written only when the text parses as a number. Input that does not
-            // parse leaves the previous value in place.
+            // parse gets the marker when the dialog closes.
             if (txtInput.Text.Trim() != "" && double.TryParse(txtInput.Text, out value))
             {
                 log.BufferDouble = value;
@@ -39,15 +39,20 @@ namespace JaltaTra
         }
 
         /// <summary>
-        /// Closing the dialog with an empty box stores a fixed marker value, so the caller can tell
-        /// that no number was entered.
+        /// Closing the dialog stores the number in the box, or a fixed marker value when the box is
+        /// empty or isn't a number, so the caller can tell that no number was entered.
         /// </summary>
         private void dia_EnterValue_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (txtInput.Text.Trim() == "")
+            double value;
+            if (!double.TryParse(txtInput.Text, out value))
             {
                 log.BufferDouble = -9999999999.99;
-            }           
+            }
+            else
+            {
+                log.BufferDouble = value;
+            }
         }
     }
 }

@@ -58,7 +58,8 @@ namespace JaltaTra.Tests
                 Assert.Equal("Please enter a sequence before adding a repeat command", dialogs.Texts.Single());
 
                 w.Add("SETPT 1");
-                dialogs = new Dialogs(Dialogs.Enter("2"), Dialogs.Enter(""), Dialogs.Enter("7"));
+                dialogs = new Dialogs(Dialogs.Enter("2"), Dialogs.Enter("abc"), Dialogs.Enter(""), Dialogs.Enter("7"));
+                w.Click("btnInsertDelay");
                 w.Click("btnInsertDelay");
                 w.Click("btnInsertDelay");
                 w.Click("btnInsertWaitStable");
@@ -67,8 +68,8 @@ namespace JaltaTra.Tests
 
                 dialogs = new Dialogs(Dialogs.Enter("5"), Dialogs.Press("OK"), Dialogs.Enter("0"), Dialogs.Press("OK"),
                     Dialogs.Enter("1.5"), Dialogs.Press("OK"), Dialogs.Enter("2"), Dialogs.Enter("-1"), Dialogs.Press("OK"),
-                    Dialogs.Enter(""), Dialogs.Enter("2"), Dialogs.Enter("3"));
-                for (int i = 0; i < 6; i++)
+                    Dialogs.Enter("1"), Dialogs.Enter("3x"), Dialogs.Enter(""), Dialogs.Enter("2"), Dialogs.Enter("3"));
+                for (int i = 0; i < 7; i++)
                 {
                     w.Click("btnInsertRepeatFromTimesN");
                 }
@@ -87,7 +88,7 @@ namespace JaltaTra.Tests
             using (Window w = new Window())
             {
                 w.ConnectGpib();
-                w.Add("setpt 30", "SETPT?", "~REPEAT FROM 1 TIMES 2", "~DELAY 1", "~WAIT STABLE", "~REPEAT FROM 4 TIMES 0");
+                w.Add("setpt 30", "SETPT?", "~REPEAT FROM 1 TIMES 2", "~DELAY 0.6", "~WAIT STABLE", "~REPEAT FROM 4 TIMES 0");
                 string countdown = "";
                 Dialogs dialogs = new Dialogs(f =>
                 {
@@ -130,6 +131,7 @@ namespace JaltaTra.Tests
         public void SaveAndLoadKeepOneCommandPerLine()
         {
             string file = Path.Combine(Path.GetTempPath(), "jaltatra-test-" + System.Diagnostics.Process.GetCurrentProcess().Id + ".txt");
+            string again = file.Replace(".txt", "-again.txt");
             using (Window w = new Window())
             {
                 w.Add("SETPT 1", "~DELAY 2", "~WAIT STABLE");
@@ -141,12 +143,16 @@ namespace JaltaTra.Tests
                 list.Items.RemoveAt(0);
                 dialogs = new Dialogs(Dialogs.File(file, "Open"));
                 w.Get<ToolStripMenuItem>("loadStoredSequenceToolStripMenuItem").PerformClick();
-                dialogs.Stop();
                 Assert.Equal(new[] { "1: SETPT 1", "2: ~DELAY 2", "3: ~WAIT STABLE" }, w.Rows);
+                dialogs = new Dialogs(Dialogs.File(again, "Save"));
+                w.Get<ToolStripMenuItem>("newStoredSequenceToolStripMenuItem").PerformClick();
+                dialogs.Stop();
+                Assert.Equal(File.ReadAllText(file), File.ReadAllText(again));
                 w.Add("SETPT 2");
                 Assert.Equal("4: SETPT 2", w.Rows[3]);
             }
             File.Delete(file);
+            File.Delete(again);
         }
     }
 }

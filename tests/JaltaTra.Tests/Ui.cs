@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using JaltaTra;
 using Xunit;
@@ -40,13 +39,9 @@ namespace JaltaTra.Tests
             get { return Get<TextBox>("txtLog").Text; }
         }
 
-        /// <summary>
-        /// The sequence rows with runs of spaces folded: renumbering and loading keep the space
-        /// that RemoveIndex leaves before each command.
-        /// </summary>
         public string[] Rows
         {
-            get { return Get<ListBox>("listBoxSeq").Items.Cast<object>().Select(o => Regex.Replace(o.ToString(), " +", " ")).ToArray(); }
+            get { return Get<ListBox>("listBoxSeq").Items.Cast<object>().Select(o => o.ToString()).ToArray(); }
         }
 
         public void Click(string button)
