@@ -114,13 +114,14 @@ namespace CPC_Example_App
                         Thread tcpConnectionThread = new Thread(ethernet_trytoconnect);
                         tcpConnectionThread.IsBackground = true;
                         tcpConnectionThread.Start();
-                        // Gives the connect 750 ms. If it has not finished, the attempt is
-                        // abandoned, the error flag is set and the method returns without creating
-                        // the streams.
-                        if (!tcpConnectionThread.Join(750))
+                        // Gives the connect 750 ms. If it has not finished, or the host refused,
+                        // the attempt is abandoned, tcp is cleared so the next call tries again, the
+                        // error flag is set and the method returns without creating the streams.
+                        if (!tcpConnectionThread.Join(750) || !tcp.Connected)
                         {
                             tcpConnectionThread.Abort();
                             tcp.Close();
+                            tcp = null;
                             log.Error = true;
                             MessageBox.Show("Unable to connect over ethernet to " + EthernetCom.IP.ToString().Trim() + ":" + EthernetCom.Port, "Ethernet communication error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return;
@@ -250,8 +251,8 @@ namespace CPC_Example_App
                 {
                     GpibDevice.Write(cmd + "\r");
                     // A command that is not a query returns the GPIB status text instead of a
-                    // reply.
-                    str = GpibDevice.LastStatus.ToString();
+                    // reply. A query that fails to read returns "".
+                    str = cmd.Contains("?") ? "" : GpibDevice.LastStatus.ToString();
                     if (cmd.Contains("?"))
                     {
                         str = GpibDevice.ReadString().Trim();
@@ -294,7 +295,15 @@ namespace CPC_Example_App
         private void ethernet_trytoconnect()
         {
             tcp = new TcpClient();
-            tcp.Connect(EthernetCom.IP, EthernetCom.Port);
+            try
+            {
+                tcp.Connect(EthernetCom.IP, EthernetCom.Port);
+            }
+            catch (Exception)
+            {
+                // An exception on this thread would end the program; open() reports the
+                // unconnected client instead.
+            }
         }
 
         #endregion
@@ -328,6 +337,7 @@ namespace CPC_Example_App
                         ethernet_output.Dispose();
 
                         tcp.Close();
+                        tcp = null;
                     }
                 }
             }
@@ -379,7 +389,7 @@ namespace CPC_Example_App
                 else if (x_unit == Unit.OSI) { psi_value = x_value * 0.0625; }
                 else if (x_unit == Unit.PSF) { psi_value = x_value * 0.006944444; }
                 else if (x_unit == Unit.TSF) { psi_value = x_value * 13.88889; }
-                else if (x_unit == Unit.MHG_0C) { psi_value = x_value * 0.00001933672; }
+                else if (x_unit == Unit.MHG_0C) { psi_value = x_value * 19.33672; }
                 else if (x_unit == Unit.TSI) { psi_value = x_value * 2000; }
                 else if (x_unit == Unit.HPA) { psi_value = x_value * 0.01450377; }
                 else if (x_unit == Unit.MPA) { psi_value = x_value * 145.0377; }
@@ -436,7 +446,7 @@ namespace CPC_Example_App
                 else if (unit == Unit.OSI) { value = psi_value * 16; }
                 else if (unit == Unit.PSF) { value = psi_value * 144; }
                 else if (unit == Unit.TSF) { value = psi_value * 0.072; }
-                else if (unit == Unit.MHG_0C) { value = psi_value * 51715.08; }
+                else if (unit == Unit.MHG_0C) { value = psi_value * 0.05171508; }
                 else if (unit == Unit.TSI) { value = psi_value * 0.0005; }
                 else if (unit == Unit.HPA) { value = psi_value * 68.94757; }
                 else if (unit == Unit.MPA) { value = psi_value * 0.006894757; }
@@ -493,9 +503,10 @@ namespace CPC_Example_App
                     // thread.
                     Application.DoEvents();
 
-                    // Any reply that does not contain "NO" counts as stable, so an empty reply
-                    // after a timeout also counts as stable.
-                    if (talk("STABLE?", false).ToUpper().Contains("NO"))
+                    // Any reply that does not contain "NO" counts as stable, except an empty reply,
+                    // which is what a timeout or failed query returns.
+                    string stableReply = talk("STABLE?", false).ToUpper();
+                    if (stableReply.Trim() == "" || stableReply.Contains("NO"))
                     {
                         // An unstable reading restarts the hold period. The next stable reply
                         // records a new firstStableTime.

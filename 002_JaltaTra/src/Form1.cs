@@ -6,6 +6,7 @@ using System.Globalization;
 using System.IO.Ports;
 using System.Threading;
 using System.Net;
+using System.Text.RegularExpressions;
 
 
 namespace JaltaTra
@@ -80,15 +81,17 @@ namespace JaltaTra
             //  Put the ports into order
             //
             bool bChanged;
+            int iPrevious, iNext;
             do
             {
                 bChanged = false;
-                // Ports are ordered only by the last character of each name, read as a digit.
-                // COM12 compares as 2, so it sorts before COM3. A name that doesn't end in a digit
-                // makes Convert.ToInt32 throw.
+                // Ports are ordered by the number that ends each name, so COM12 sorts after COM3.
+                // A name that doesn't end in a number counts as 0.
                 for (int i = 1; i < serialArray.Count<string>(); i++)
                 {
-                    if (Convert.ToInt32(serialArray[i - 1].Substring(serialArray[i-1].Length-1)) > Convert.ToInt32(serialArray[i].Substring(serialArray[i].Length - 1)))
+                    int.TryParse(Regex.Match(serialArray[i - 1], "[0-9]+$").Value, out iPrevious);
+                    int.TryParse(Regex.Match(serialArray[i], "[0-9]+$").Value, out iNext);
+                    if (iPrevious > iNext)
                     {
                         tempString = serialArray[i - 1];
                         serialArray[i - 1] = serialArray[i];
@@ -170,6 +173,8 @@ namespace JaltaTra
                 btnConnect.Text = "Connect";
                 btnSend.Enabled = false;
                 btnSendSeq.Enabled = false;
+                // Stops a running sequence as Abort does, before its next step needs the device.
+                iSeqLocation = listBoxSeq.Items.Count;
                 try
                 {
                     instrument.EndTalk();
@@ -330,10 +335,10 @@ namespace JaltaTra
                     // "TIMES" gives "3 " and " 2".
                     sLine = sLine.Substring(12, sLine.Length - 12);
                     string[] sArray = sLine.Trim().Split(new string[] { "TIMES" }, StringSplitOptions.None);
-                    if (int.TryParse(sArray[0].Trim(), out iVal) && int.TryParse(sArray[1].Trim(), out iTimes))
+                    if (int.TryParse(sArray[0].Trim(), out iVal) && iVal > 0 && int.TryParse(sArray[1].Trim(), out iTimes))
                     {
                         // The user enters 1-based line numbers, and this stores the start as
-                        // 0-based. Lines whose numbers don't parse are not stored.
+                        // 0-based. Lines whose numbers don't parse, or start below 1, are not stored.
                         cRepeatIndexes.Add(new cRepeat(i, iVal - 1, iTimes));
                     }
                 }
@@ -361,24 +366,30 @@ namespace JaltaTra
                         if (iSeqLocation == cRepeatIndexes[j].iSeqLocation) break;
                     }
 
-                    // Every ~REPEAT line reaching this point was stored by the scan above, which
-                    // used the same RemoveIndex/ToUpper/Trim text.
-                    cRepeatIndexes[j].iTimesRunSoFar++;
-                    if (cRepeatIndexes[j].iTimesRunSoFar <= cRepeatIndexes[j].iTimes)
+                    // A ~REPEAT line that the scan above did not store is skipped.
+                    if (j == cRepeatIndexes.Count)
                     {
-                        log.Post((iSeqLocation + 1).ToString() + ": Repeating back to command " + (cRepeatIndexes[j].iStartIndex + 1).ToString() + ", time # " + cRepeatIndexes[j].iTimesRunSoFar.ToString());
-                        // The minus one offsets the iSeqLocation++ at the bottom of the loop, so
-                        // the next line run is exactly iStartIndex. Example: "~REPEAT FROM 3 TIMES
-                        // 2" at list index 4 stores iStartIndex 2. Lines 3 to 4 then run three
-                        // times: the first pass plus two jumps.
-                        iSeqLocation = cRepeatIndexes[j].iStartIndex - 1;
+                        log.Post((iSeqLocation + 1).ToString() + ": Invalid ~REPEAT command");
                     }
                     else
                     {
-                        log.Post((iSeqLocation + 1).ToString() + ": Completed repeating from command " + (cRepeatIndexes[j].iSeqLocation + 1).ToString() + " back to " + (cRepeatIndexes[j].iStartIndex + 1).ToString());
-                        // The count is reset after the last jump so the same repeat runs its full
-                        // count again if an outer repeat brings execution back here.
-                        cRepeatIndexes[j].iTimesRunSoFar = 0;
+                        cRepeatIndexes[j].iTimesRunSoFar++;
+                        if (cRepeatIndexes[j].iTimesRunSoFar <= cRepeatIndexes[j].iTimes)
+                        {
+                            log.Post((iSeqLocation + 1).ToString() + ": Repeating back to command " + (cRepeatIndexes[j].iStartIndex + 1).ToString() + ", time # " + cRepeatIndexes[j].iTimesRunSoFar.ToString());
+                            // The minus one offsets the iSeqLocation++ at the bottom of the loop, so
+                            // the next line run is exactly iStartIndex. Example: "~REPEAT FROM 3 TIMES
+                            // 2" at list index 4 stores iStartIndex 2. Lines 3 to 4 then run three
+                            // times: the first pass plus two jumps.
+                            iSeqLocation = cRepeatIndexes[j].iStartIndex - 1;
+                        }
+                        else
+                        {
+                            log.Post((iSeqLocation + 1).ToString() + ": Completed repeating from command " + (cRepeatIndexes[j].iSeqLocation + 1).ToString() + " back to " + (cRepeatIndexes[j].iStartIndex + 1).ToString());
+                            // The count is reset after the last jump so the same repeat runs its full
+                            // count again if an outer repeat brings execution back here.
+                            cRepeatIndexes[j].iTimesRunSoFar = 0;
+                        }
                     }
                 }
                 else if (sLine.StartsWith("~DELAY "))
@@ -762,7 +773,8 @@ namespace JaltaTra
             // shown only once and then cleared.
             if (sErrorText.Trim() == "")
             {
-                string s = instrument.Talk("ERROR?", false);
+                // After a disconnect there is no device to ask.
+                string s = instrument != null ? instrument.Talk("ERROR?", false) : "";
                 MessageBox.Show("Error caught: \r\n" + s);
             }
             else
@@ -781,8 +793,8 @@ namespace JaltaTra
             string sNewString = "";
 
             // Everything before the first colon is treated as the index. The pieces after it are
-            // joined back together without the colons between them. Example: "4: ~DELAY 5" gives "
-            // ~DELAY 5", with the leading space kept.
+            // joined back together with the colons between them. Example: "4: ~DELAY 5" gives "
+            // ~DELAY 5", with the leading space kept, and "2: SOUR:PRES 10" gives " SOUR:PRES 10".
             for (int i = 0; i < sCurrent.Trim().Split(':').Length; i++)    
             {
                 //
@@ -790,6 +802,7 @@ namespace JaltaTra
                 //
                 if (i > 0) 
                 {
+                    if (i > 1) sNewString += ":";
                     sNewString += sCurrent.Trim().Split(':')[i];
                 }
             }

@@ -65,11 +65,13 @@ namespace JaltaTra
                         thrd.IsBackground = true;
                         thrd.Start();
 
-                        if (!thrd.Join(750))
+                        if (!thrd.Join(750) || !tcp.Connected)
                         {
-                            //Did not connect within the wait period
+                            //Did not connect within the wait period, or the host refused. tcp is
+                            //cleared so the next command tries again.
                             thrd.Abort();
                             tcp.Close();
+                            tcp = null;
                             log.Error = true;
                             MessageBox.Show("Unable to connect over ethernet to " + EthernetCom.IP.ToString().Trim() + ":" + EthernetCom.Port, "Ethernet communication error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             return;
@@ -115,7 +117,7 @@ namespace JaltaTra
 
         /// <summary>
         /// Only the Ethernet branch releases its handles. The reader and writer are closed before
-        /// the TcpClient that owns their stream.
+        /// the TcpClient that owns their stream, and the next open() connects again.
         /// </summary>
         public void close()
         {
@@ -144,6 +146,7 @@ namespace JaltaTra
                         ethernet_input.Dispose();
                         ethernet_output.Dispose();
                         tcp.Close();
+                        tcp = null;
                     }
 
                     log.Post("Communication closed: " + GetCommunicationTypeString(comType) + " at " + EthernetCom.IP.ToString().Trim() + ":" + EthernetCom.Port);
@@ -243,8 +246,9 @@ namespace JaltaTra
                 {
                     GpibDevice.Write(cmd + "\r");
                     // For GPIB commands that are not queries, the returned string is the driver
-                    // status after the write, not a reply from the device.
-                    recv = GpibDevice.LastStatus.ToString();
+                    // status after the write, not a reply from the device. A query that fails
+                    // to read returns "".
+                    recv = cmd.Contains("?") ? "" : GpibDevice.LastStatus.ToString();
 
                     if (cmd.Contains("?"))
                     {
@@ -296,7 +300,15 @@ namespace JaltaTra
         private void ethernet_trytoconnect()
         {
             tcp = new TcpClient();
-            tcp.Connect(EthernetCom.IP, EthernetCom.Port);
+            try
+            {
+                tcp.Connect(EthernetCom.IP, EthernetCom.Port);
+            }
+            catch (Exception)
+            {
+                // An exception on this thread would end the program; open() reports the
+                // unconnected client instead.
+            }
         }
 
         //UNIT CONVERSION FUNCTIONS
@@ -476,7 +488,7 @@ namespace JaltaTra
                 }
                 else if (x_unit == Unit.MHG_0C)
                 {
-                    results = x_value * 0.00001933672;
+                    results = x_value * 19.33672;
                 }
                 else if (x_unit == Unit.TSI)
                 {
@@ -647,7 +659,7 @@ namespace JaltaTra
                 }
                 else if (unit == Unit.MHG_0C)
                 {
-                    results = psi_value * 51715.08;
+                    results = psi_value * 0.05171508;
                 }
                 else if (unit == Unit.TSI)
                 {
@@ -720,9 +732,11 @@ namespace JaltaTra
                     winStable.lblTime.Text = "Wait for stable flag " + (tEnd - tStart).TotalSeconds.ToString("F2") + " sec ";
                     Application.DoEvents();
 
-                    // Any reply that contains "NO" counts as unstable and resets the hold timer.
-                    // Any other reply, including an empty one, counts as stable.
-                    if (talk("STABLE?", false).ToUpper().Contains("NO"))
+                    // Any reply that contains "NO" counts as unstable and resets the hold timer, and
+                    // so does an empty one, which is what a failed query returns. Any other reply
+                    // counts as stable.
+                    string sStable = talk("STABLE?", false).ToUpper();
+                    if (sStable.Trim() == "" || sStable.Contains("NO"))
                     {
                         //Unstable
                         wasStable = true;

@@ -23,6 +23,12 @@ namespace JaltaTra.Tests
             Assert.Equal(2.0, lib.ConvertFromPsi(29.00754, Library.Unit.BAR), 4);
             Assert.Equal(0, lib.ConvertToPsi(5, Library.Unit.FEET));
             Assert.Equal(0, lib.ConvertFromPsi(5, Library.Unit.KNOTS));
+            Assert.Equal(19.33672, lib.ConvertToPsi(1, Library.Unit.MHG_0C), 5);
+            Assert.Equal(0.05171508, lib.ConvertFromPsi(1, Library.Unit.MHG_0C), 8);
+            Log log = new Log(new TextBox());
+            global::JaltaTra.Library link = new global::JaltaTra.Library(ref log, eConnectionType.CT_GPIB, "", 0, 1, null, 0);
+            Assert.Equal(19.33672, link.ConvertToPsi(1, global::JaltaTra.Library.Unit.MHG_0C), 5);
+            Assert.Equal(0.05171508, link.ConvertFromPsi(1, global::JaltaTra.Library.Unit.MHG_0C), 8);
             Assert.Equal("14.50", lib.ResolutionString(14.50377));
 
             // SETPT just changed, so the stand-in answers NO twice before YES.
@@ -37,9 +43,13 @@ namespace JaltaTra.Tests
         [Fact]
         public void EthernetAndSerialLinksTalk()
         {
-            using (StandIns standIns = new StandIns())
+            // A refused connect gives an empty reply, and the next command connects again.
+            int port = StandIns.FreePort();
+            Library ethernet = Open("ETHERNET", "", port);
+            Dialogs dialogs = new Dialogs();
+            Assert.Equal("", ethernet.talk("SETPT?"));
+            using (StandIns standIns = new StandIns(port))
             {
-                Library ethernet = Open("ETHERNET", "", standIns.Port);
                 ethernet.talk("SETPT 12.5");
                 Assert.Equal("12.5", ethernet.talk("SETPT?"));
                 ethernet.close();
@@ -49,6 +59,7 @@ namespace JaltaTra.Tests
                 Assert.StartsWith("Valraren", serial.talk("*IDN?"));
                 serial.close();
             }
+            dialogs.Stop();
         }
     }
 }

@@ -61,7 +61,7 @@ namespace JaltaTra.Tests
         }
 
         [Fact]
-        public void MissingSerialPortLeavesTheProgramDisconnected()
+        public void MissingSerialPortOrRefusedEthernetLeavesTheProgramDisconnected()
         {
             using (Window w = new Window())
             {
@@ -75,7 +75,38 @@ namespace JaltaTra.Tests
                 Assert.Equal("Connect", w.Get<Button>("btnConnect").Text);
                 Assert.False(w.Get<Button>("btnSend").Enabled);
                 Assert.False(w.Get<Button>("btnSendSeq").Enabled);
+
+                // Nothing listens on this port, so the connect is refused at once.
+                int port = StandIns.FreePort();
+                w.Get<RadioButton>("radioEthernet").Checked = true;
+                w.Get<TextBox>("txtIP").Text = "127.0.0.1";
+                w.Get<TextBox>("txtPort").Text = port.ToString();
+                dialogs = new Dialogs(Dialogs.Press("OK"), Dialogs.Press("OK"));
+                w.Click("btnConnect");
+                dialogs.Stop();
+                Assert.Equal("Unable to connect over ethernet to 127.0.0.1:" + port, dialogs.Texts[0]);
+                Assert.EndsWith("Did not respond to *IDN?\r\nCommunication closed: Ethernet at 127.0.0.1:" + port + "\r\n", w.Log);
+                Assert.Equal("Connect", w.Get<Button>("btnConnect").Text);
             }
+        }
+
+        [Fact]
+        public void EthernetDeviceRetriesARefusedConnectAndNeverCallsALostLinkStable()
+        {
+            int port = StandIns.FreePort();
+            Log log = new Log(new TextBox());
+            Valraren_Device device = new Valraren_Device(ref log, eConnectionType.CT_ETHERNET, "", 9600, 1, System.Net.IPAddress.Loopback, port);
+            // Closes the message boxes of the failed commands.
+            Dialogs dialogs = new Dialogs();
+            Assert.Equal("", device.Talk("*IDN?"));
+            using (StandIns standIns = new StandIns(port))
+            {
+                Assert.StartsWith("Valraren", device.Talk("*IDN?"));
+                standIns.Dispose();
+                Assert.InRange(device.WaitForStableFlag(0, 2, false), 2, 10);
+            }
+            dialogs.Stop();
+            Assert.DoesNotContain("til stable", log.txtBox.Text);
         }
     }
 }

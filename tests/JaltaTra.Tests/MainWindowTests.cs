@@ -1,6 +1,7 @@
 using System;
 using System.IO.Ports;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xunit;
 
@@ -16,8 +17,8 @@ namespace JaltaTra.Tests
                 Assert.Equal("IxsaRo (with GPIB) v1.4.0", w.Form.Text);
                 Assert.True(w.Get<RadioButton>("radioSerial").Checked);
                 Assert.Equal(new[] { "9600", "19200", "38400", "57600", "115200" }, w.Get<ComboBox>("comboBaud").Items.Cast<string>());
-                // Rescan orders the ports by the last digit of their names, keeping ties in place.
-                string[] expected = SerialPort.GetPortNames().OrderBy(p => p[p.Length - 1]).ToArray();
+                // Rescan orders the ports by the number that ends their names, keeping ties in place.
+                string[] expected = SerialPort.GetPortNames().OrderBy(p => int.Parse("0" + Regex.Match(p, "[0-9]*$").Value)).ToArray();
                 ComboBox ports = w.Get<ComboBox>("comboComPort");
                 Assert.Equal(expected, ports.Items.Cast<string>());
                 Assert.Equal(expected.FirstOrDefault() ?? "COM1", ports.Text);
@@ -79,8 +80,9 @@ namespace JaltaTra.Tests
                 w.Send("VENT");
                 Assert.True(icon.Visible);
 
+                Action clickIcon = () => typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(icon, new object[] { EventArgs.Empty });
                 Dialogs dialogs = new Dialogs(Dialogs.Press("OK"));
-                typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(icon, new object[] { EventArgs.Empty });
+                clickIcon();
                 dialogs.Stop();
                 Assert.StartsWith("Error caught: \r\nE", dialogs.Texts.Single());
                 Assert.False(icon.Visible);
@@ -90,6 +92,14 @@ namespace JaltaTra.Tests
                 Assert.False(icon.Visible);
                 w.Send("NEVERSET?");
                 Assert.True(icon.Visible);
+
+                // With no stored text and no link, the click shows an empty error.
+                w.Click("btnConnect");
+                dialogs = new Dialogs(Dialogs.Press("OK"));
+                clickIcon();
+                dialogs.Stop();
+                Assert.Equal("Error caught: \r\n", dialogs.Texts.Single());
+                Assert.False(icon.Visible);
             }
         }
 

@@ -88,7 +88,8 @@ namespace JaltaTra.Tests
             using (Window w = new Window())
             {
                 w.ConnectGpib();
-                w.Add("setpt 30", "SETPT?", "~REPEAT FROM 1 TIMES 2", "~DELAY 0.6", "~WAIT STABLE", "~REPEAT FROM 4 TIMES 0");
+                w.Add("sour:setpt 30", "SOUR:SETPT?", "~REPEAT FROM 1 TIMES 2", "~DELAY 0.6", "~WAIT STABLE", "~REPEAT FROM 4 TIMES 0",
+                    "~REPEAT FROM 1", "~REPEAT FROM 0 TIMES 1");
                 string countdown = "";
                 Dialogs dialogs = new Dialogs(f =>
                 {
@@ -98,19 +99,21 @@ namespace JaltaTra.Tests
                 w.Click("btnSendSeq");
                 dialogs.Stop();
 
-                Assert.Equal(3, Regex.Matches(w.Log, "^1: SETPT 30\r$", RegexOptions.Multiline).Count);
-                Assert.Equal(3, Regex.Matches(w.Log, "^2: SETPT\\? 30\r$", RegexOptions.Multiline).Count);
+                Assert.Equal(3, Regex.Matches(w.Log, "^1: SOUR:SETPT 30\r$", RegexOptions.Multiline).Count);
+                Assert.Equal(3, Regex.Matches(w.Log, "^2: SOUR:SETPT\\? 30\r$", RegexOptions.Multiline).Count);
                 Assert.Contains("3: Repeating back to command 1, time # 2", w.Log);
                 Assert.Contains("3: Completed repeating from command 3 back to 1", w.Log);
                 Assert.Equal("Time left 00 hours 00 min 01 sec\r\n", countdown);
                 Assert.Matches("5: Instrument went stable after [0-9.]+ seconds", w.Log);
                 Assert.Contains("6: Completed repeating from command 6 back to 4", w.Log);
+                Assert.Contains("7: Invalid ~REPEAT command", w.Log);
+                Assert.Contains("8: Invalid ~REPEAT command", w.Log);
                 Assert.False(w.Get<Button>("btnAbort").Enabled);
             }
         }
 
         [Fact]
-        public void AbortStopsTheSequenceAfterTheRunningDelay()
+        public void AbortOrDisconnectStopsTheSequenceAfterTheRunningDelay()
         {
             using (Window w = new Window())
             {
@@ -124,6 +127,19 @@ namespace JaltaTra.Tests
                 w.Click("btnSendSeq");
                 dialogs.Stop();
                 Assert.DoesNotContain("2: SETPT 8", w.Log);
+
+                dialogs = new Dialogs(f =>
+                {
+                    if (f is win_Delay)
+                    {
+                        w.Click("btnConnect");
+                    }
+                    return f is win_Delay;
+                });
+                w.Click("btnSendSeq");
+                dialogs.Stop();
+                Assert.DoesNotContain("2: SETPT 8", w.Log);
+                Assert.Equal("Connect", w.Get<Button>("btnConnect").Text);
             }
         }
 
@@ -134,16 +150,16 @@ namespace JaltaTra.Tests
             string again = file.Replace(".txt", "-again.txt");
             using (Window w = new Window())
             {
-                w.Add("SETPT 1", "~DELAY 2", "~WAIT STABLE");
+                w.Add("SOUR:PRES 1", "~DELAY 2", "~WAIT STABLE");
                 Dialogs dialogs = new Dialogs(Dialogs.File(file, "Save"));
                 w.Get<ToolStripMenuItem>("newStoredSequenceToolStripMenuItem").PerformClick();
-                Assert.Equal(new[] { " SETPT 1", " ~DELAY 2", " ~WAIT STABLE" }, File.ReadAllLines(file));
+                Assert.Equal(new[] { " SOUR:PRES 1", " ~DELAY 2", " ~WAIT STABLE" }, File.ReadAllLines(file));
 
                 ListBox list = w.Get<ListBox>("listBoxSeq");
                 list.Items.RemoveAt(0);
                 dialogs = new Dialogs(Dialogs.File(file, "Open"));
                 w.Get<ToolStripMenuItem>("loadStoredSequenceToolStripMenuItem").PerformClick();
-                Assert.Equal(new[] { "1: SETPT 1", "2: ~DELAY 2", "3: ~WAIT STABLE" }, w.Rows);
+                Assert.Equal(new[] { "1: SOUR:PRES 1", "2: ~DELAY 2", "3: ~WAIT STABLE" }, w.Rows);
                 dialogs = new Dialogs(Dialogs.File(again, "Save"));
                 w.Get<ToolStripMenuItem>("newStoredSequenceToolStripMenuItem").PerformClick();
                 dialogs.Stop();

@@ -18,12 +18,9 @@ namespace JaltaTra.Tests
         readonly Process server;
         Process socat;
 
-        public StandIns()
+        public StandIns(int port = 0)
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            Port = port != 0 ? port : FreePort();
             string exe = Path.Combine(Path.GetDirectoryName(typeof(StandIns).Assembly.Location), "ControllerServer.exe");
             server = Start("mono", exe + " " + Port);
             Until(() =>
@@ -38,6 +35,15 @@ namespace JaltaTra.Tests
                     return false;
                 }
             });
+        }
+
+        public static int FreePort()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
         }
 
         public string StartTty()
