@@ -252,10 +252,13 @@ namespace CPC_Example_App
                     GpibDevice.Write(cmd + "\r");
                     // A command that is not a query returns the GPIB status text instead of a
                     // reply. A query that fails to read returns "".
-                    str = cmd.Contains("?") ? "" : GpibDevice.LastStatus.ToString();
                     if (cmd.Contains("?"))
                     {
                         str = GpibDevice.ReadString().Trim();
+                    }
+                    else
+                    {
+                        str = GpibDevice.LastStatus.ToString();
                     }
                 }
                 else if (comType == "ETHERNET")

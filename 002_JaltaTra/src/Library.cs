@@ -248,11 +248,13 @@ namespace JaltaTra
                     // For GPIB commands that are not queries, the returned string is the driver
                     // status after the write, not a reply from the device. A query that fails
                     // to read returns "".
-                    recv = cmd.Contains("?") ? "" : GpibDevice.LastStatus.ToString();
-
                     if (cmd.Contains("?"))
                     {
                         recv = GpibDevice.ReadString().Trim();
+                    }
+                    else
+                    {
+                        recv = GpibDevice.LastStatus.ToString();
                     }
                 }
                 else if (comType == eConnectionType.CT_ETHERNET)
