@@ -78,14 +78,14 @@ namespace CPC_Example_App
                     if (serialPort == null)
                     {
                         serialPort = new SerialPort();
-                        serialPort.PortName = Com.Comport.ToString().Trim();
+                        serialPort.PortName = Com.Comport.Trim();
                         serialPort.BaudRate = Com.Baudrate;
                         serialPort.Parity = Com.Parity;
                         serialPort.DataBits = Com.Databits;
                         serialPort.StopBits = Com.Stopbits;
                         serialPort.ReadTimeout = Com.Timeoutvaluems;
                         serialPort.DtrEnable = false;
-                        log.Post("Communication initiated via " + comType + " on port " + Com.Comport.ToString().Trim());
+                        log.Post("Communication initiated via " + comType + " on port " + Com.Comport.Trim());
                     }
                     if (!serialPort.IsOpen)
                     {
@@ -156,9 +156,7 @@ namespace CPC_Example_App
         /// </summary>
         public String talk(string cmd)
         {
-            String dispstr = "";
-
-            dispstr = main_talk(cmd);
+            String dispstr = main_talk(cmd);
 
             if (cmd.Contains("?"))
             {
@@ -184,9 +182,7 @@ namespace CPC_Example_App
         /// </summary>
         public String talk(string cmd, bool DisplayLog)
         {
-            String dispstr = "";
-
-            dispstr = main_talk(cmd);
+            String dispstr = main_talk(cmd);
 
             if (cmd.Contains("?"))
             {
@@ -222,7 +218,7 @@ namespace CPC_Example_App
 
 
         /// <summary>
-        /// Sends one command over whichever link comComType selects and returns the reply, or ""
+        /// Sends one command over whichever link comType selects and returns the reply, or ""
         /// when nothing was read. Timeouts are only logged; any other failure shows a message box.
         /// Neither is passed on to the caller, so callers cannot tell an empty reply from a
         /// failure.
@@ -480,13 +476,12 @@ namespace CPC_Example_App
             bool init = true;
             win_Stable stab = null;
             DateTime startTime, lastTime, firstStableTime;
-            double waitTime;
 
             try
             {
                 stab = new win_Stable(ref log);
 
-                DateTime timeout = DateTime.Now;
+                DateTime stableTime = DateTime.Now;
                 stab.lblTime.ForeColor = Color.Black;
                 
                 if (ShowStableWindow)
@@ -523,7 +518,7 @@ namespace CPC_Example_App
                         {
                             firstStableTime = DateTime.Now;
                         }
-                        timeout = DateTime.Now;
+                        stableTime = DateTime.Now;
                         stab.lblTime.ForeColor = Color.Green;
 
                         stab.lblTime.Text = "Wait stable time " + string.Format("{0:00}", ((lastTime - startTime).TotalSeconds)) + " sec ";
@@ -532,12 +527,11 @@ namespace CPC_Example_App
                         // two stable replies in a row are needed even when HoldStable is 0.
                         if (init == false)
                         {
-                            if ((timeout - firstStableTime).TotalSeconds >= HoldStable)
+                            if ((stableTime - firstStableTime).TotalSeconds >= HoldStable)
                             {
                                 stab.Close();
                                 log.Post((lastTime - startTime).TotalSeconds.ToString() + " sec til stable for " + HoldStable.ToString() + " sec");
-                                waitTime = (lastTime - startTime).TotalSeconds;
-                                return waitTime;
+                                return (lastTime - startTime).TotalSeconds;
                             }
                         }
                         init = false;

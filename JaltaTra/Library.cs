@@ -46,7 +46,7 @@ namespace JaltaTra
         {
             try
             {
-                //Set up the speciifc communication type
+                //Set up the specific communication type
                 if (comType == eConnectionType.CT_GPIB)
                 {
                     if (GpibDevice == null)
@@ -61,7 +61,7 @@ namespace JaltaTra
                     {
                         // Connecting runs on a background thread so the UI waits at most 750 ms
                         // instead of sitting through the socket's own connect timeout.
-                        Thread thrd = new Thread(new ThreadStart(ethernet_trytoconnect));
+                        Thread thrd = new Thread(ethernet_trytoconnect);
                         thrd.IsBackground = true;
                         thrd.Start();
 
@@ -91,7 +91,7 @@ namespace JaltaTra
                     if (serialPort == null)
                     {
                         serialPort = new SerialPort();
-                        serialPort.PortName = Com.Comport.ToString().Trim();
+                        serialPort.PortName = Com.Comport.Trim();
                         serialPort.BaudRate = Com.Baudrate;
                         serialPort.Parity = Com.Parity;
                         serialPort.DataBits = Com.Databits;
@@ -99,7 +99,7 @@ namespace JaltaTra
                         serialPort.ReadTimeout = Com.Timeoutvaluems;
                         // DTR is held off while the port is open.
                         serialPort.DtrEnable = false;
-                        log.Post("Attempting communication via " + GetCommunicationTypeString(comType) + " on port " + Com.Comport.ToString().Trim());
+                        log.Post("Attempting communication via " + GetCommunicationTypeString(comType) + " on port " + Com.Comport.Trim());
                     }
 
                     if (serialPort.IsOpen == false)
@@ -131,7 +131,7 @@ namespace JaltaTra
                         serialPort.Close();
                     }
 
-                    log.Post("Communication closed: " + GetCommunicationTypeString(comType) + " on port " + Com.Comport.ToString().Trim());
+                    log.Post("Communication closed: " + GetCommunicationTypeString(comType) + " on port " + Com.Comport.Trim());
                 }
                 else if (comType == eConnectionType.CT_GPIB)
                 {
@@ -165,8 +165,7 @@ namespace JaltaTra
         /// </summary>
         public string talk(string cmd)
         {
-            string recv = "";
-            recv = main_talk(cmd);
+            string recv = main_talk(cmd);
 
             if (cmd.Contains("?"))
             {
@@ -184,8 +183,7 @@ namespace JaltaTra
         /// </summary>
         public string talk(string cmd, bool DisplayLog, int iIndex = -1)
         {
-            string recv = "";
-            recv = main_talk(cmd);
+            string recv = main_talk(cmd);
 
             if (cmd.Contains("?"))
             {
@@ -708,14 +706,12 @@ namespace JaltaTra
         {
             //Returns time waited in seconds
 
-            bool wasStable = true;
+            bool wasUnstable = true;
             win_Stable winStable;
-            double toReturn_seconds;
 
             try
             {
                 winStable = new win_Stable(ref log);
-                DateTime start = DateTime.Now;
                 winStable.lblTime.ForeColor = Color.Black;
 
                 if (ShowStableWindow)
@@ -741,7 +737,7 @@ namespace JaltaTra
                     if (sStable.Trim() == "" || sStable.Contains("NO"))
                     {
                         //Unstable
-                        wasStable = true;
+                        wasUnstable = true;
                         winStable.lblTime.ForeColor = Color.Black;
                         winStable.lblTime.Text = "Wait for stable flag " + string.Format("{0:00}", (tEnd - tStart).TotalSeconds) + " sec ";
                     }
@@ -750,12 +746,12 @@ namespace JaltaTra
                         // The flag is true after an unstable reading, or at the start. So the
                         // first stable reading of a run starts the hold clock, and the later
                         // stable readings in that run are measured against it.
-                        if (wasStable) { stable_on_timer = DateTime.Now; }
+                        if (wasUnstable) { stable_on_timer = DateTime.Now; }
                         DateTime tMid = DateTime.Now;
                         winStable.lblTime.ForeColor = Color.Green;
                         winStable.lblTime.Text = "Wait stable time " + string.Format("{0:00}", (tEnd - tStart).TotalSeconds) + " sec ";
 
-                        if (!wasStable)
+                        if (!wasUnstable)
                         {
                             // For example, with HoldStable 10 and a stable run starting 3 s in,
                             // the method returns once about 13 s have passed.
@@ -763,12 +759,11 @@ namespace JaltaTra
                             {
                                 winStable.Close();
                                 log.Post((tEnd - tStart).TotalSeconds.ToString() + " sec til stable for " + HoldStable.ToString() + " sec");
-                                toReturn_seconds = (tEnd - tStart).TotalSeconds;
-                                return toReturn_seconds;
+                                return (tEnd - tStart).TotalSeconds;
                             }
                         }
 
-                        wasStable = false;
+                        wasUnstable = false;
                     }
 
                     tEnd = DateTime.Now;
@@ -779,8 +774,7 @@ namespace JaltaTra
                     winStable.Close();
                 }
 
-                toReturn_seconds = (tEnd - tStart).TotalSeconds;
-                return toReturn_seconds;
+                return (tEnd - tStart).TotalSeconds;
 
             }
             catch (Exception ex)
