@@ -35,7 +35,7 @@ namespace JaltaTra
             this.btnConnect = new System.Windows.Forms.Button();
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.newStoredSequenceToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.saveStoredSequenceToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.loadStoredSequenceToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -254,19 +254,19 @@ namespace JaltaTra
             // fileToolStripMenuItem
             // 
             this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.newStoredSequenceToolStripMenuItem,
+            this.saveStoredSequenceToolStripMenuItem,
             this.loadStoredSequenceToolStripMenuItem,
             this.exitToolStripMenuItem});
             this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
             this.fileToolStripMenuItem.Size = new System.Drawing.Size(37, 20);
             this.fileToolStripMenuItem.Text = "File";
             // 
-            // newStoredSequenceToolStripMenuItem
+            // saveStoredSequenceToolStripMenuItem
             // 
-            this.newStoredSequenceToolStripMenuItem.Name = "newStoredSequenceToolStripMenuItem";
-            this.newStoredSequenceToolStripMenuItem.Size = new System.Drawing.Size(154, 22);
-            this.newStoredSequenceToolStripMenuItem.Text = "Save Sequence";
-            this.newStoredSequenceToolStripMenuItem.Click += new System.EventHandler(this.newStoredSequenceToolStripMenuItem_Click);
+            this.saveStoredSequenceToolStripMenuItem.Name = "saveStoredSequenceToolStripMenuItem";
+            this.saveStoredSequenceToolStripMenuItem.Size = new System.Drawing.Size(154, 22);
+            this.saveStoredSequenceToolStripMenuItem.Text = "Save Sequence";
+            this.saveStoredSequenceToolStripMenuItem.Click += new System.EventHandler(this.saveStoredSequenceToolStripMenuItem_Click);
             // 
             // loadStoredSequenceToolStripMenuItem
             // 
@@ -543,7 +543,7 @@ namespace JaltaTra
         private System.Windows.Forms.Button btnConnect;
         private System.Windows.Forms.MenuStrip menuStrip1;
         private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem newStoredSequenceToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem saveStoredSequenceToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem loadStoredSequenceToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Windows.Forms;
 using System.Globalization;
 using System.IO.Ports;
@@ -57,9 +56,9 @@ namespace JaltaTra
 
         private void Form1_Resize(Object sender, EventArgs e)
         {
-            // 0.21739130434782608 is 5/23. A form height of 575 gives a log height of floor(125.0)
-            // = 125, the designer height of txtLog.
-            txtLog.Height = Convert.ToInt32 (Math.Floor(0.21739130434782608 * Convert.ToDouble(this.Height)));
+            // The log keeps the designer's proportion: a form height of 575 gives 125, the
+            // designer height of txtLog.
+            txtLog.Height = Convert.ToInt32 (Math.Floor(125.0 / 575 * this.Height));
         }
 
         private void btnRescan_Click(object sender, EventArgs e)
@@ -87,7 +86,7 @@ namespace JaltaTra
                 bChanged = false;
                 // Ports are ordered by the number that ends each name, so COM12 sorts after COM3.
                 // A name that doesn't end in a number counts as 0.
-                for (int i = 1; i < serialArray.Count<string>(); i++)
+                for (int i = 1; i < serialArray.Length; i++)
                 {
                     int.TryParse(Regex.Match(serialArray[i - 1], "[0-9]+$").Value, out iPrevious);
                     int.TryParse(Regex.Match(serialArray[i], "[0-9]+$").Value, out iNext);
@@ -105,7 +104,7 @@ namespace JaltaTra
             //
             //  Display the ports on this computer
             //
-            for (int i = 0; i < serialArray.Count<string>(); i++)
+            for (int i = 0; i < serialArray.Length; i++)
             {
                 // The first port after sorting becomes the selected default.
                 if (setDefault)
@@ -122,8 +121,6 @@ namespace JaltaTra
             string sResult;
             if (btnConnect.Text == "Connect")
             {
-                sResult = "";
-
                 // The device object is created only when none exists, and it is set back to null
                 // on every failure or disconnect. Changed port, baud, address or IP settings
                 // therefore take effect at the next Connect.
@@ -427,7 +424,7 @@ namespace JaltaTra
                     instrument.Talk(sLine, true, iSeqLocation + 1);   // line enumeration: start at 1
                 }
                 // Sleep(0) gives up the rest of the time slice before the next step.
-                System.Threading.Thread.Sleep(0);
+                Thread.Sleep(0);
                 iSeqLocation++;
             }
 
@@ -464,7 +461,7 @@ namespace JaltaTra
             openFileDialog1.FilterIndex = 1;
             openFileDialog1.Multiselect = false;
 
-            System.Windows.Forms.DialogResult dlgResult = openFileDialog1.ShowDialog();
+            DialogResult dlgResult = openFileDialog1.ShowDialog();
             if (dlgResult == DialogResult.OK)
             {
                 string sFile = openFileDialog1.FileName;
@@ -477,7 +474,7 @@ namespace JaltaTra
                 {
                     listBoxSeq.Items.Clear();
                     iSeqListCount = 0;
-                    log.Post("Read out the file: " + sFile.ToString());
+                    log.Post("Read out the file: " + sFile);
                     do
                     {
                         // Loaded lines get fresh numbers from 1. The file holds commands only,
@@ -497,7 +494,7 @@ namespace JaltaTra
    
         }
 
-        private void newStoredSequenceToolStripMenuItem_Click(object sender, EventArgs e)
+        private void saveStoredSequenceToolStripMenuItem_Click(object sender, EventArgs e)
         {
             //
             //  Create a new text file and write the commands
@@ -523,7 +520,7 @@ namespace JaltaTra
                     }
                 }
 
-                log.Post("Created the file: " + sFile.ToString());
+                log.Post("Created the file: " + sFile);
             }
         }
 
@@ -531,8 +528,8 @@ namespace JaltaTra
         {
             try
             {
-                FormInstructions form2 = new FormInstructions();
-                form2.Show();
+                FormInstructions formInstructions = new FormInstructions();
+                formInstructions.Show();
             }
 
             catch (Exception ex)
@@ -547,8 +544,8 @@ namespace JaltaTra
         {
             try
             {
-                FormAbout form3 = new FormAbout();
-                form3.Show();
+                FormAbout formAbout = new FormAbout();
+                formAbout.Show();
             }
 
             catch (Exception ex)
@@ -562,7 +559,7 @@ namespace JaltaTra
             //
             //  Hit the enter key (= carriage return)
             //
-            if (e.KeyChar == (char)'\r')
+            if (e.KeyChar == '\r')
             {
                 // Enter sends only while connected, as shown by the button text.
                 if (btnConnect.Text == "Disconnect")
@@ -681,7 +678,7 @@ namespace JaltaTra
             dia.ShowDialog();
             // The dialog leaves its value in log.BufferDouble, and only a value different from
             // this sentinel adds a line.
-            if (log.BufferDouble != -9.99999999999e+09)
+            if (log.BufferDouble != -9999999999.99)
             {
                 listBoxSeq.Items.Add((iSeqListCount + 1).ToString() + ": ~DELAY " + log.BufferDouble.ToString());
                 iSeqListCount++;
@@ -703,7 +700,7 @@ namespace JaltaTra
                 // The allowed range uses iSeqListCount, the number of lines currently in the list.
                 dia.Text = "Enter the starting line number to repeat from (1 to " + iSeqListCount.ToString() + ")";
                 dia.ShowDialog();
-                if (log.BufferDouble != -9.99999999999e+09)
+                if (log.BufferDouble != -9999999999.99)
                 {
                     int iVal;
                     // The double is parsed back as an int through its text, so fractional entries
@@ -715,17 +712,17 @@ namespace JaltaTra
                             dia = new dia_EnterValue(log);
                             dia.Text = "Enter the number of times to repeat";
                             dia.ShowDialog();
-                            if (log.BufferDouble != -9.99999999999e+09)
+                            if (log.BufferDouble != -9999999999.99)
                             {
-                                int iVal2;
-                                if (int.TryParse(log.BufferDouble.ToString(), out iVal2))
+                                int iTimes;
+                                if (int.TryParse(log.BufferDouble.ToString(), out iTimes))
                                 {
                                     // Zero is accepted; then the repeat line only logs completion
                                     // and never jumps back.
-                                    if (iVal2 >= 0)
+                                    if (iTimes >= 0)
                                     {
                                         listBoxSeq.Items.Add((iSeqListCount + 1).ToString() + ": ~REPEAT FROM " + iVal.ToString() + 
-                                                                " TIMES " + iVal2.ToString());
+                                                                " TIMES " + iTimes.ToString());
                                         iSeqListCount++;
                                     }
                                     else

@@ -32,7 +32,7 @@ namespace JaltaTra
 
         private void txtInput_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 13)
+            if (e.KeyChar == '\r')
             {
                 btnEnter_Click(null, null);
             }        

@@ -152,7 +152,7 @@ namespace JaltaTra.Tests
             {
                 w.Add("SOUR:PRES 1", "~DELAY 2", "~WAIT STABLE");
                 Dialogs dialogs = new Dialogs(Dialogs.File(file, "Save"));
-                w.Get<ToolStripMenuItem>("newStoredSequenceToolStripMenuItem").PerformClick();
+                w.Get<ToolStripMenuItem>("saveStoredSequenceToolStripMenuItem").PerformClick();
                 Assert.Equal(new[] { " SOUR:PRES 1", " ~DELAY 2", " ~WAIT STABLE" }, File.ReadAllLines(file));
 
                 ListBox list = w.Get<ListBox>("listBoxSeq");
@@ -161,7 +161,7 @@ namespace JaltaTra.Tests
                 w.Get<ToolStripMenuItem>("loadStoredSequenceToolStripMenuItem").PerformClick();
                 Assert.Equal(new[] { "1: SOUR:PRES 1", "2: ~DELAY 2", "3: ~WAIT STABLE" }, w.Rows);
                 dialogs = new Dialogs(Dialogs.File(again, "Save"));
-                w.Get<ToolStripMenuItem>("newStoredSequenceToolStripMenuItem").PerformClick();
+                w.Get<ToolStripMenuItem>("saveStoredSequenceToolStripMenuItem").PerformClick();
                 dialogs.Stop();
                 Assert.Equal(File.ReadAllText(file), File.ReadAllText(again));
                 w.Add("SETPT 2");
